@@ -1,0 +1,26 @@
+using UnityEngine;
+
+public class MenuCompensation : MonoBehaviour
+{
+	public Vector3 Pos;
+	public Vector3 Scale;
+
+	/// <summary>
+	/// Moves and rescales this object only on screens whose height/width rounds to about 0.67, e.g.
+	/// 320/480.
+	/// </summary>
+	void Awake()
+	{
+		float f = (float)Screen.height / (float)Screen.width;
+	
+		float f2 = f;
+		f2 = (float)System.Math.Round(f2,2);
+		
+		if(Mathf.Abs(f2-0.67f)<0.02f)
+		{
+			transform.localPosition = Pos;
+			transform.localScale = Scale;
+		}
+	}
+	
+}
