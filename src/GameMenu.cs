@@ -594,11 +594,12 @@ public class GameMenu : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Only sets the wave label; showing the popup is left to the caller.
+	/// Sets the wave label and slides the wave popup in.
 	/// </summary>
 	public void ShowWave(int id)
 	{
 		WavePopupName.text=id.ToString();
+		StartCoroutine(ShowMenu(WavePopup,0f));
 	}
 	
 	public void ToggleTutorial(bool visible)

@@ -73,10 +73,12 @@ public class ObjectivesDone : MonoBehaviour
 		podmiana_timer2=0f;
 		
 		audio.Play();
+		tune_instance=(GameObject)Instantiate(Tune);
 	}
 	
 	public void Hide()
 	{
+		tune_instance.SendMessage("StopIt");
 	}
 	
 	void Update ()
