@@ -183,12 +183,12 @@ public static class Scenes
 		game.Waves = new sWave[40];
 		for (int w = 0; w != game.Waves.Length; w++)
 		{
-			int kinds = Mathf.Clamp(2 + w / 2, 2, 6);
+			int kinds = Mathf.Clamp(4 + w / 2, 4, 6);
 			game.Waves[w] = new sWave { BirdType = new Kontener[kinds], BirdProb = new float[kinds], BirdsToShoot = 5 + 2 * w };
 			for (int k = 0; k != kinds; k++)
 			{
 				game.Waves[w].BirdType[k] = flocks[k];
-				game.Waves[w].BirdProb[k] = k == 5 ? 0.3f : 0.8f - 0.1f * k;
+				game.Waves[w].BirdProb[k] = k == 5 ? 0.3f : 0.9f - 0.1f * k;
 			}
 		}
 
