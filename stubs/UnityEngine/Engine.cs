@@ -25,7 +25,7 @@ namespace UnityEngine
 		internal static bool loading, inFrame;
 		internal static string nextLevel;
 		public static bool quit;
-		public static int frameCount;
+		internal static int frameCount;
 
 		internal class Pending { public MonoBehaviour owner; public string method; public double at; public float rate; }
 		internal class Routine { public MonoBehaviour owner; public IEnumerator body; public double until; public int frame; }
