@@ -45,12 +45,15 @@ public static class Game
 	public static void Press(Button.eButtonID id)
 	{
 		foreach (Button b in Engine.Live<Button>())
-			if (b.ID == id && Camera.Seeing(b.transform.position) != null)
+		{
+			Camera c = Camera.Seeing(b.transform.position);
+			if (b.ID == id && c != null)
 			{
-				Vector3 p = Camera.Seeing(b.transform.position).WorldToScreenPoint(b.transform.position);
+				Vector3 p = c.WorldToScreenPoint(b.transform.position);
 				Tap(p.x, p.y);
 				return;
 			}
+		}
 		Console.WriteLine("no " + id + " button on the screen");
 	}
 

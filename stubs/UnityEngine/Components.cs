@@ -14,10 +14,10 @@ namespace UnityEngine
 		public float nearClipPlane = 0.3f;
 		public float farClipPlane = 1000;
 
-		public static Camera main { get { return All().FirstOrDefault(c => c.gameObject.tag == "MainCamera"); } }
-		static IEnumerable<Camera> All() { return Engine.components.OfType<Camera>().Where(c => c.live && c.enabled); }
+		public static Camera main { get { return All().Find(c => c.gameObject.tag == "MainCamera"); } }
+		internal static List<Camera> All() { return Engine.Live<Camera>().FindAll(c => c.enabled); }
 		/// <summary>For the host: the first camera whose view holds the point.</summary>
-		public static Camera Seeing(Vector3 p) { return All().FirstOrDefault(c => c.Sees(p)); }
+		public static Camera Seeing(Vector3 p) { return All().Find(c => c.Sees(p)); }
 
 		Vector2 Half(float depth)
 		{

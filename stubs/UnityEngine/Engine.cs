@@ -49,13 +49,11 @@ namespace UnityEngine
 			Time.deltaTime = FrameTime * Time.timeScale;
 			Starts();
 			if (Time.deltaTime > 0) Physics.Step(Time.deltaTime);
-			foreach (MonoBehaviour b in behaviours.ToArray())
-				if (b.started && b.live && b.enabled) b.Call("Update", null);
+			Message("Update");
 			Starts();
 			foreach (Pending i in invokes.ToArray())
 			{
-				if (i.owner.destroyed) invokes.Remove(i);
-				else if (Time.time >= i.at && invokes.Contains(i))
+				if (Time.time >= i.at && invokes.Contains(i))
 				{
 					if (i.rate < 0) invokes.Remove(i); else i.at += i.rate;
 					i.owner.Call(i.method, null);
@@ -64,14 +62,15 @@ namespace UnityEngine
 			foreach (Routine r in routines.ToArray())
 				if (r.frame < frameCount && Time.time >= r.until && routines.Remove(r)) Resume(r);
 			foreach (Component c in components.ToArray()) if (c.live) c.Tick(FrameTime);
+			List<Camera> cameras = Camera.All();
 			foreach (Renderer r in components.OfType<Renderer>().ToArray())
 			{
-				bool seen = r.live && r.enabled && Camera.Seeing(r.transform.position) != null;
+				bool seen = r.live && r.enabled && cameras.Exists(c => c.Sees(r.transform.position));
 				if (r.seen && !seen && r.live) r.gameObject.Send("OnBecameInvisible", null);
 				r.seen = seen;
 			}
 			GUI.labels.Clear();
-			foreach (MonoBehaviour b in behaviours.ToArray()) if (b.started && b.live && b.enabled) b.Call("OnGUI", null);
+			Message("OnGUI");
 			foreach (Object o in doomed.ToArray()) DestroyNow(o);
 			doomed.Clear();
 			Time.Advance();
@@ -80,6 +79,13 @@ namespace UnityEngine
 			inFrame = false;
 			if (quit) Unload();
 			else if (nextLevel != null) Load();
+		}
+
+		/// <summary>Sends a per-frame message to every started, active and enabled script.</summary>
+		static void Message(string name)
+		{
+			foreach (MonoBehaviour b in behaviours.ToArray())
+				if (b.started && b.live && b.enabled) b.Call(name, null);
 		}
 
 		static void Starts()
