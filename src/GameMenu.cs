@@ -21,6 +21,7 @@ public class GameMenu : MonoBehaviour
 		SummaryScreen,
 		HelpScreen,
 		PauseMenuScreen,
+		DonateScreen,
 	};
 	/// <summary>
 	/// Which screen is treated as current; Escape handling in Update branches on it, so every
@@ -174,6 +175,11 @@ public class GameMenu : MonoBehaviour
 			if(MenuScreen==eMenuScreens.HelpScreen)
 			{
 	      		onButtonPressed(Button.eButtonID.HelpExit);
+			}
+			
+			if(MenuScreen==eMenuScreens.DonateScreen)
+			{
+	      		onButtonPressed(Button.eButtonID.ExitDonate);
 			}
 		}
 		
@@ -414,6 +420,7 @@ public class GameMenu : MonoBehaviour
 			StartCoroutine(HideMenu(MainMenu,0f));
 			StartCoroutine(ShowMenu(DonateMenu,0.4f));
 			timer_disable_buttons=1f;
+			MenuScreen=eMenuScreens.DonateScreen;
 		}
 		
 		if(ID == Button.eButtonID.ExitDonate)
@@ -421,6 +428,7 @@ public class GameMenu : MonoBehaviour
 			StartCoroutine(HideMenu(DonateMenu,0f));
 			StartCoroutine(ShowMenu(MainMenu,0.4f));
 			timer_disable_buttons=1f;
+			MenuScreen=eMenuScreens.MainMenuScreen;
 		}
 		
 		if(ID == Button.eButtonID.Score)

@@ -348,6 +348,10 @@ public class Jobs : Play
 		Do("press Donate1", "press ExitDonate", "wait 1.5");
 		Assert.Contains("[Play]", Shown);
 		Assert.DoesNotContain("Support", Shown);
+		Do("press Donate", "wait 1.5", "key Escape", "wait 1.5");
+		Assert.False(Engine.quit);
+		Assert.Contains("[Play]", Shown);
+		Assert.DoesNotContain("Support", Shown);
 	}
 
 	[Fact]
