@@ -476,7 +476,8 @@ public class TheGame : MonoBehaviour {
 				
 			}
 			
-			if (current_wave_birds_to_shoot <= 0) {
+			// The last wave goes on until the day ends.
+			if (current_wave_birds_to_shoot <= 0 && wave < Waves.Length - 1) {
 				wave ++;
 				SetWave();
 			}

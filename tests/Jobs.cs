@@ -161,6 +161,13 @@ public class Jobs : Play
 		Do("wait 0.3");
 		Assert.Contains("\"Wave\"", Shown);
 		Assert.Contains("\"2\"", Shown);
+		Round.wave = Round.Waves.Length - 1;
+		Round.current_wave_birds_to_shoot = 1;
+		Do("wait 1.5");
+		Shoot();
+		Do("wait 3.5");
+		Assert.Equal(Round.Waves.Length - 1, Round.wave);
+		Assert.True(Round.game_on);
 	}
 
 	[Fact]
