@@ -35,8 +35,10 @@ public class Button : MonoBehaviour {
 	void Start () {
 		if(Podswietlenie!= null)
 		{
+			org_color = Podswietlenie.renderer.material.GetColor("_Color");
 			Color cc = org_color;
 			cc.a = org_color.a * podswietlenie_alfa;
+			Podswietlenie.renderer.material.SetColor("_Color", cc);
 		}
 	}
 	
@@ -49,6 +51,7 @@ public class Button : MonoBehaviour {
 			podswietlenie_alfa = Mathf.Lerp(podswietlenie_alfa, podswietlenie_alfa_target, 0.2f);
 			Color cc = org_color;
 			cc.a = org_color.a * podswietlenie_alfa;
+			Podswietlenie.renderer.material.SetColor("_Color", cc);
 
 			if(podswietlenie_alfa_target == 0 && podswietlenie_alfa < 0.01)
 			{
