@@ -79,7 +79,7 @@ public class TheGame : MonoBehaviour {
 	List<Transform> flying_arrows = new List<Transform>();
 	
 	[ContextMenu("Reset Save")]
-	void CS() {
+	void ResetSave() {
 		PlayerPrefs.DeleteAll();
 	}
 	

@@ -302,7 +302,7 @@ public class Jobs : Play
 		Assert.Equal(1, SecurePrefs.GetInt("Bird" + b[0].BirdID + "Kills", 0));
 		Assert.Equal(1, SaveGame.instance.TotalBirdKills);
 		Assert.Equal(b[0].Punkty, SaveGame.HighScore);
-		typeof(TheGame).GetMethod("CS", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Round, null);
+		typeof(TheGame).GetMethod("ResetSave", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Round, null);
 		Assert.Empty(File.ReadAllLines(save));
 	}
 
