@@ -48,11 +48,11 @@ public class Bowman : MonoBehaviour {
 
 	void OnEnable()
 	{
-		EventManaga.onPlayButton += new EventManaga.PlayButtonHandler(onPlayButton);
+		EventManaga.onPlayButton += onPlayButton;
 	}
 	void OnDisable()
 	{
-		EventManaga.onPlayButton -= new EventManaga.PlayButtonHandler(onPlayButton);
+		EventManaga.onPlayButton -= onPlayButton;
 	}
 	void onPlayButton()
 	{

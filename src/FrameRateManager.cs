@@ -30,7 +30,7 @@ public class FrameRateManager : MonoBehaviour
         if(time > lastInterval + updateInterval)
         {
             // For example, 15 frames over 0.5 s gives 30 fps.
-            fps = (float) (frames / (time - lastInterval));
+            fps = frames / (time - lastInterval);
             if (labelText)
                 labelText.text = string.Format("{0:00} fps",fps);
 

@@ -11,12 +11,11 @@ public class MenuCompensation : MonoBehaviour
 	/// </summary>
 	void Awake()
 	{
-		float f = (float)Screen.height / (float)Screen.width;
+		float f = (float)Screen.height / Screen.width;
 	
-		float f2 = f;
-		f2 = (float)System.Math.Round(f2,2);
+		f = (float)System.Math.Round(f,2);
 		
-		if(Mathf.Abs(f2-0.67f)<0.02f)
+		if(Mathf.Abs(f-0.67f)<0.02f)
 		{
 			transform.localPosition = Pos;
 			transform.localScale = Scale;

@@ -52,7 +52,7 @@ public class SkyGradient : MonoBehaviour
 				{
 					// Runs from 0.99 at the top row down toward 0; e.g. with h = 11 row 1 gives
 					// about 0.90.
-					noise = 0.99f - (float)j/(float) h;
+					noise = 0.99f - (float)j/h;
 					
 					int t0 = 0;
 

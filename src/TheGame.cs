@@ -673,7 +673,7 @@ public class TheGame : MonoBehaviour {
 	/// </summary>
 	public int Summary_GetAccuracy() {
 		if (statistics_shotfired != 0)
-			return Mathf.CeilToInt((float) statistics_birdhit / (float) statistics_shotfired * 100.0f);
+			return Mathf.CeilToInt((float) statistics_birdhit / statistics_shotfired * 100.0f);
 		else return 0;
 	}
 	public int Summary_GetBirdsInRow() {
