@@ -209,7 +209,7 @@ public class Bird : MonoBehaviour {
 				}
 			}
 
-			//zmiana wspó³rzêdnej Y
+			//zmiana współrzędnej Y
 			timer_zmiany_wysokosci -= Time.smoothDeltaTime;
 			if (timer_zmiany_wysokosci<=0f){
 				timer_zmiany_wysokosci = TimerZmianyWysokosci + Random.Range(-1f,1f)*TimerZmianyWysokosci*0.25f;
@@ -249,7 +249,7 @@ public class Bird : MonoBehaviour {
 		offset.x = 1f/frames_no * death_frame;
 		renderer.material.SetTextureOffset("_MainTex", offset);
 
-		//z strza³¹ rosn¹ punkty
+		//z strzałą rosną punkty
 		int mul = 1;
 		if (ar) {
 			// Hit has already run, so the third bird on one arrow scores 3 × Punkty.
