@@ -125,8 +125,6 @@ public class GameMenu : MonoBehaviour
 		
 		StartCoroutine(ShowMenu(MainMenu,1f));
 		
-		// Plain branch tests follow, each setting MenuScreen, so one Escape press can pass through
-		// more than one branch.
 		allow_interstitals=false;
 	}
 	
@@ -146,6 +144,9 @@ public class GameMenu : MonoBehaviour
 	{
 		if(Input.GetKeyUp(KeyCode.Escape) )
 		{
+			// Plain branch tests follow, each setting MenuScreen, so one Escape press can pass through
+			// more than one branch.
+			
 			// Escape on the main menu quits the application.
 			if(MenuScreen==eMenuScreens.MainMenuScreen)
 			{

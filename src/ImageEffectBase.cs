@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Called on every re-enable, including after OnDisable has destroyed the material.
+/// Base for a camera's image effect: it turns itself off where image effects or its shader are not
+/// supported, and builds its material from the shader when first used.
 /// </summary>
 [AddComponentMenu("")]
 [RequireComponent (typeof(Camera))]

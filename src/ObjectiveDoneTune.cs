@@ -1,10 +1,10 @@
 using UnityEngine;
 
+/// <summary>
+/// Fades out and removes itself once another object sends the StopIt message.
+/// </summary>
 public class ObjectiveDoneTune : MonoBehaviour
 {
-	/// <summary>
-	/// Fades out and removes itself once another object sends the StopIt message.
-	/// </summary>
 	bool fade;
 
 	void Start ()

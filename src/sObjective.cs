@@ -1,11 +1,11 @@
 using UnityEngine;
 
+/// <summary>
+/// Settings for one objective: its three text lines, a time-flow rate and a score multiplier.
+/// </summary>
 [System.Serializable]
 public class sObjective
 {
-	/// <summary>
-	/// Settings for one objective: its three text lines, a time-flow rate and a score multiplier.
-	/// </summary>
 	public string  Objective1;
 	public string	Objective2;
 	public string	Objective3;
