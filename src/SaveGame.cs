@@ -8,14 +8,14 @@ public class SaveGame : MonoBehaviour {
 
 	static public SaveGame instance;
 
-	int[] temps;
+	int[] kill_counts;
 	
 	void Awake()
 	{
 		instance = this;
 		
 		// Slots 0 to 5 hold each bird type's kills and slot 6 the total.
-		temps = new int[7];
+		kill_counts = new int[7];
 		
 		Load ();
 	}
@@ -28,24 +28,24 @@ public class SaveGame : MonoBehaviour {
 
 	public void Load()
 	{
-		temps[0] = SecurePrefs.GetInt("Bird0Kills", 0);
-		temps[1] = SecurePrefs.GetInt("Bird1Kills", 0);
-		temps[2] = SecurePrefs.GetInt("Bird2Kills", 0);
-		temps[3] = SecurePrefs.GetInt("Bird3Kills", 0);
-		temps[4] = SecurePrefs.GetInt("Bird4Kills", 0);
-		temps[5] = SecurePrefs.GetInt("Bird5Kills", 0);
-		temps[6] = SecurePrefs.GetInt("TotalBirdKills", 0);
+		kill_counts[0] = SecurePrefs.GetInt("Bird0Kills", 0);
+		kill_counts[1] = SecurePrefs.GetInt("Bird1Kills", 0);
+		kill_counts[2] = SecurePrefs.GetInt("Bird2Kills", 0);
+		kill_counts[3] = SecurePrefs.GetInt("Bird3Kills", 0);
+		kill_counts[4] = SecurePrefs.GetInt("Bird4Kills", 0);
+		kill_counts[5] = SecurePrefs.GetInt("Bird5Kills", 0);
+		kill_counts[6] = SecurePrefs.GetInt("TotalBirdKills", 0);
 	}
 	
 	public void Save()
 	{
-		SecurePrefs.SetInt("Bird0Kills", temps[0]);
-		SecurePrefs.SetInt("Bird1Kills", temps[1]);
-		SecurePrefs.SetInt("Bird2Kills", temps[2]);
-		SecurePrefs.SetInt("Bird3Kills", temps[3]);
-		SecurePrefs.SetInt("Bird4Kills", temps[4]);
-		SecurePrefs.SetInt("Bird5Kills", temps[5]);
-		SecurePrefs.SetInt("TotalBirdKills", temps[6]);
+		SecurePrefs.SetInt("Bird0Kills", kill_counts[0]);
+		SecurePrefs.SetInt("Bird1Kills", kill_counts[1]);
+		SecurePrefs.SetInt("Bird2Kills", kill_counts[2]);
+		SecurePrefs.SetInt("Bird3Kills", kill_counts[3]);
+		SecurePrefs.SetInt("Bird4Kills", kill_counts[4]);
+		SecurePrefs.SetInt("Bird5Kills", kill_counts[5]);
+		SecurePrefs.SetInt("TotalBirdKills", kill_counts[6]);
 	}
 	
 	static public int HighScore
@@ -155,11 +155,11 @@ public class SaveGame : MonoBehaviour {
 	{
 		get
 		{
-			return temps[0];
+			return kill_counts[0];
 		}
 		set
 		{
-			temps[0] = value;
+			kill_counts[0] = value;
 		}
 	}
 	
@@ -167,11 +167,11 @@ public class SaveGame : MonoBehaviour {
 	{
 		get
 		{
-			return temps[1];
+			return kill_counts[1];
 		}
 		set
 		{
-			temps[1] = value;
+			kill_counts[1] = value;
 		}
 	}
 	
@@ -179,11 +179,11 @@ public class SaveGame : MonoBehaviour {
 	{
 		get
 		{
-			return temps[2];
+			return kill_counts[2];
 		}
 		set
 		{
-			temps[2] = value;
+			kill_counts[2] = value;
 		}
 	}
 	
@@ -191,11 +191,11 @@ public class SaveGame : MonoBehaviour {
 	{
 		get
 		{
-			return temps[3];
+			return kill_counts[3];
 		}
 		set
 		{
-			temps[3] = value;
+			kill_counts[3] = value;
 		}
 	}
 	
@@ -203,11 +203,11 @@ public class SaveGame : MonoBehaviour {
 	{
 		get
 		{
-			return temps[4];
+			return kill_counts[4];
 		}
 		set
 		{
-			temps[4] = value;
+			kill_counts[4] = value;
 		}
 	}
 	
@@ -215,11 +215,11 @@ public class SaveGame : MonoBehaviour {
 	{
 		get
 		{
-			return temps[5];
+			return kill_counts[5];
 		}
 		set
 		{
-			temps[5] = value;
+			kill_counts[5] = value;
 		}
 	}
 	
@@ -227,11 +227,11 @@ public class SaveGame : MonoBehaviour {
 	{
 		get
 		{
-			return temps[6];
+			return kill_counts[6];
 		}
 		set
 		{
-			temps[6] = value;
+			kill_counts[6] = value;
 		}
 	}
 }
